@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class CALNORENGameShareSocial: MonoBehaviour {
+	
+	public static Texture2D image;
+	
+	/// <summary>
+	/// Set image first; a null image throws inside EncodeToPNG.
+	/// </summary>
+	public static void ShareAllApp(string text){
+		
+		CALNORENGameShareSocialAndroid.ShareAllAppTextWithImage(text,image);
+		
+	}
+
+	
+}
