@@ -92,8 +92,8 @@ public class Common {
 	public static bool daoChieu=false;
 	public static List<int> saveIDXe;///danh gia cac xe chay qua de check co ra duoc canh hoa hay ko
 
-	public static double LamTron(float x){
-		return System.Math.Round(x, 1);
+	public static float LamTron(float x){
+		return (float)System.Math.Round(x, 1);
 	}
 
 	public static float TanSuatLan(int loaiLan){
