@@ -62,7 +62,9 @@ namespace UnityEngine
 				if (c is T t && !c.destroyed) return t;
 			return default;
 		}
+		public Component GetComponent(Type type) => components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed);
 		public T AddComponent<T>() where T : Component, new() => (T)Engine.AddComponent(this, new T());
+		public Component AddComponent(Type type) => Engine.AddComponent(this, (Component)Activator.CreateInstance(type));
 		/// <summary>The first object active in hierarchy with that tag.</summary>
 		public static GameObject FindWithTag(string tag) =>
 			Engine.Objects.FirstOrDefault(o => o.tag == tag && o.activeInHierarchy);
