@@ -5,7 +5,7 @@ using System.Linq;
 using System.Reflection;
 using UnityEngine;
 
-static partial class Scenes
+public static partial class Scenes
 {
 	static int sceneStart;
 
@@ -13,6 +13,10 @@ static partial class Scenes
 	{
 		Add("UI_Load", BuildLoad);
 		Add("UI_Title", BuildTitle);
+		Add("UI_Play", BuildPlay);
+		Add("UI_Result", BuildResult);
+		Add("UI_Shop", BuildShop);
+		Add("UI_Album", BuildAlbum);
 	}
 
 	static void Add(string name, Action build) =>
