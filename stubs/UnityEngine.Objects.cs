@@ -41,6 +41,8 @@ namespace UnityEngine
 		internal readonly List<Component> components = new List<Component>();
 		public Transform transform { get; }
 		public string tag { get; set; } = "Untagged";
+		/// <summary>Layer 2 is Ignore Raycast: Physics2D.Linecast passes through it.</summary>
+		public int layer { get; set; }
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
@@ -93,7 +95,8 @@ namespace UnityEngine
 	{
 		internal bool awoken, started, enableSent;
 
-		public void Invoke(string methodName, float time) => Engine.AddInvoke(this, methodName, time, -1f);
+		public void Invoke(string methodName, float time) => Engine.AddInvoke(this, methodName, time, 0f);
+		/// <summary>A repeat rate of 0 calls once, as Invoke does.</summary>
 		public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.AddInvoke(this, methodName, time, repeatRate);
 		public void CancelInvoke() => Engine.CancelInvoke(this, null);
 		public void CancelInvoke(string methodName) => Engine.CancelInvoke(this, methodName);

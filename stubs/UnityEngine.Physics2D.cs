@@ -42,7 +42,8 @@ namespace UnityEngine
 		{
 			var hit = new RaycastHit2D();
 			float best = float.MaxValue;
-			foreach (var c in Colliders())
+			// The default layer mask leaves out layer 2 (Ignore Raycast), as in Unity.
+			foreach (var c in Colliders().Where(c => c.gameObject.layer != 2))
 			{
 				float t = Enter(start, end, c.Min, c.Max);
 				if (t < best) { best = t; hit.collider = c; }

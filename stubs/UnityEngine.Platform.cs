@@ -26,12 +26,21 @@ namespace UnityEngine
 	public static class PlayerPrefs
 	{
 		static Dictionary<string, string> values;
+		static string loadedFrom;
 		static string FilePath => Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt");
 
-		static Dictionary<string, string> Values =>
-			values ??= File.Exists(FilePath)
-				? File.ReadAllLines(FilePath).Select(l => l.Split('\t', 2)).Where(p => p.Length == 2).ToDictionary(p => p[0], p => p[1])
-				: new Dictionary<string, string>();
+		// Read again when the save folder changes.
+		static Dictionary<string, string> Values
+		{
+			get
+			{
+				if (loadedFrom == FilePath) return values;
+				loadedFrom = FilePath;
+				return values = File.Exists(FilePath)
+					? File.ReadAllLines(FilePath).Select(l => l.Split('\t', 2)).Where(p => p.Length == 2).ToDictionary(p => p[0], p => p[1])
+					: new Dictionary<string, string>();
+			}
+		}
 
 		public static bool HasKey(string key) => Values.ContainsKey(key);
 		public static int GetInt(string key, int defaultValue = 0) => Values.TryGetValue(key, out var v) && int.TryParse(v, out var i) ? i : defaultValue;

@@ -280,7 +280,7 @@ namespace UnityEngine
 
 		static GameObject CopyTree(GameObject source, Transform parent, Dictionary<Object, Object> map)
 		{
-			var go = new GameObject(source.name) { tag = source.tag, active = source.active };
+			var go = new GameObject(source.name) { tag = source.tag, layer = source.layer, active = source.active };
 			map[source] = go;
 			map[source.transform] = go.transform;
 			go.transform.localPosition = source.transform.localPosition;
@@ -384,8 +384,8 @@ namespace UnityEngine
 				while (!i.gone && i.due <= Time.now + 1e-6)
 				{
 					if (i.owner.destroyed) { i.gone = true; break; }
-					if (i.rate < 0) i.gone = true;
-					else i.due += Math.Max(i.rate, 1e-4);
+					if (i.rate <= 0) i.gone = true;
+					else i.due += i.rate;
 					Call(i.owner, i.method);
 				}
 			invokes.RemoveAll(i => i.gone);

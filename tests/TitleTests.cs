@@ -106,6 +106,14 @@ public class TitleTests
 	}
 
 	[Fact]
+	public void Debug_no_limit_keeps_the_energy_from_falling_in_play()
+	{
+		var output = Host.Run(Host.Started("update Base set IsFirst = 0"), "tap buttonDebug", "tap btn_NoLimit", "tap btn_close", "tap buttonPlay", "wait 8", "show");
+		Assert.Contains("== scene UI_Play", output);
+		Assert.Contains("textEnergy: ENERGY 020\n", output);
+	}
+
+	[Fact]
 	public void Title_requests_a_banner_and_SetVibrato_shakes_its_object()
 	{
 		var output = Host.Run(Host.NewSave(), "show SetVibrato", "wait 0.4", "show SetVibrato");

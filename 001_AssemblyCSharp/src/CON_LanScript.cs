@@ -248,7 +248,7 @@ public class CON_LanScript : MonoBehaviour
 		int laneSafe = Common.LanAnToan (Common.stage);
 		if ((Common.quangDuong + 3) % laneSafe == 0 && Common.quangDuong != 0 &&  Common.listLoaiLan[indextLan] == 99)
 			return;
-		if (!isLanDaXuatHienXe)
+		if (!isLanDaXuatHienXe && xeTemp != null)
 			InvokeRepeating("TaoXeChay", (float)0, tanSuat);
 	}
 
