@@ -31,7 +31,6 @@ static partial class Scenes
 		debug.objAds = ads.gameObject;
 		debug.textCachHoa = ads.textSoLuongHoa;
 		debug.textEnergy = ads.textEnergy;
-		Wire(debug, debug.transform);
-		foreach (Transform child in debug.transform) child.gameObject.SetActive(false);
+		DebugPanel(debug);
 	}
 }

@@ -71,6 +71,13 @@ public static partial class Scenes
 		return script;
 	}
 
+	/// <summary>A debug panel: its buttons are its children, hidden until its debug button opens it.</summary>
+	static void DebugPanel(MonoBehaviour debug)
+	{
+		Wire(debug, debug.transform);
+		foreach (Transform child in debug.transform) child.gameObject.SetActive(false);
+	}
+
 	static void MainCamera()
 	{
 		var camera = new GameObject("Main Camera") { tag = "MainCamera" };

@@ -28,8 +28,7 @@ static partial class Scenes
 		debug.btn_Debug = title.buttonDebug;
 		debug.textCachHoa = title.textSoLuongHoa;
 		debug.textEnergy = title.textEnergy;
-		Wire(debug, debug.transform);
-		foreach (Transform child in debug.transform) child.gameObject.SetActive(false);
+		DebugPanel(debug);
 
 		Script<Ads>("Ads").Android_Banner = "YOUR_BANNER_AD_UNIT_ID";
 		Script<SetVibrato>("SetVibrato");

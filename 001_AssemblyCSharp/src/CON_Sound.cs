@@ -14,12 +14,20 @@ public class CON_Sound : MonoBehaviour {
 	public AudioClip seGetBox, seGetFlower, seGetItem, se321, seGo, seHadBought, seOverSpeed, seTimeUp, bgCountDown;
 
 	void Awake () {
+		GiuLai (this, ref instance);
+	}
+
+	/// <summary>
+	/// Keeps the first sound manager of a kind across scenes as its instance; a later copy
+	/// destroys itself.
+	/// </summary>
+	public static void GiuLai<T> (T manager, ref T instance) where T : MonoBehaviour {
 		if (instance != null) {
-			Destroy (gameObject);
+			Destroy (manager.gameObject);
 			return;
 		}
-		instance = this;
-		DontDestroyOnLoad (gameObject);
+		instance = manager;
+		DontDestroyOnLoad (manager.gameObject);
 	}
 
 	public void SoundOff (bool isOff) {

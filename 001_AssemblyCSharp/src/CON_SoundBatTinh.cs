@@ -12,12 +12,7 @@ public class CON_SoundBatTinh : MonoBehaviour {
 	public AudioClip seVaCham, bgBatTinh;
 
 	void Awake () {
-		if (instance != null) {
-			Destroy (gameObject);
-			return;
-		}
-		instance = this;
-		DontDestroyOnLoad (gameObject);
+		CON_Sound.GiuLai (this, ref instance);
 	}
 
 	public void SoundOff (bool isOff) {

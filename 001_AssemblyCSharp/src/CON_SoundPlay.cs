@@ -12,12 +12,7 @@ public class CON_SoundPlay : MonoBehaviour {
 	public AudioClip[] bgPlay;
 
 	void Awake () {
-		if (instance != null) {
-			Destroy (gameObject);
-			return;
-		}
-		instance = this;
-		DontDestroyOnLoad (gameObject);
+		CON_Sound.GiuLai (this, ref instance);
 	}
 
 	public void SoundOff (bool isOff) {

@@ -11,12 +11,7 @@ public class CON_SoundTitle : MonoBehaviour {
 	public AudioClip bgTitle;
 
 	void Awake () {
-		if (instance != null) {
-			Destroy (gameObject);
-			return;
-		}
-		instance = this;
-		DontDestroyOnLoad (gameObject);
+		CON_Sound.GiuLai (this, ref instance);
 	}
 
 	public void PlaySoundBGTitle () {
