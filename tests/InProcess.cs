@@ -16,6 +16,17 @@ static class InProcess
 		return dir;
 	}
 
+	/// <summary>What the calls printed to Console.Out.</summary>
+	public static string Printed(Action calls)
+	{
+		var old = Console.Out;
+		var output = new StringWriter();
+		Console.SetOut(output);
+		try { calls(); }
+		finally { Console.SetOut(old); }
+		return output.ToString().Replace("\r\n", "\n");
+	}
+
 	/// <summary>Copies the shipped database into a new save folder and opens it, as the load screen does.</summary>
 	public static DataService OpenDatabase(string name = "VietNamRoad_v3_Default_New.db")
 	{

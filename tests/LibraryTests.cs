@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using System.Linq;
 using SQLite;
@@ -11,22 +10,11 @@ public class LibraryTests
 	static readonly Texture2D Picture = new Texture2D(8, 8);
 	static readonly int PngLength = Picture.EncodeToPNG().Length;
 
-	/// <summary>What the calls printed to Console.Out.</summary>
-	static string Printed(Action calls)
-	{
-		var old = Console.Out;
-		var output = new StringWriter();
-		Console.SetOut(output);
-		try { calls(); }
-		finally { Console.SetOut(old); }
-		return output.ToString().Replace("\r\n", "\n");
-	}
-
 	[Fact]
 	public void Share_plug_in_sends_the_text_and_a_PNG_of_the_picture_to_the_Android_share_class()
 	{
 		bool installed = true;
-		var output = Printed(() =>
+		var output = InProcess.Printed(() =>
 		{
 			CALNORENGameShareSocial.image = Picture;
 			CALNORENGameShareSocial.ShareAllApp(Text);
@@ -51,7 +39,7 @@ public class LibraryTests
 	[Fact]
 	public void Social_gate_starts_share_intents_and_mails_with_and_without_a_PNG()
 	{
-		var output = Printed(() =>
+		var output = InProcess.Printed(() =>
 		{
 			AndroidSocialGate.StartShareIntent("Share", Text);
 			AndroidSocialGate.StartShareIntent("Share", Text, Picture, "twi");

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
@@ -41,33 +39,32 @@ public class ResultRuleTests
 	[Fact]
 	public void Video_button_shows_the_no_ads_note_for_two_seconds_when_no_video_is_ready()
 	{
-		var output = new StringWriter();
-		var console = Console.Out;
-		Console.SetOut(output);
 		Advertisement.ready = false;
 		try
 		{
-			InProcess.NewSaveFolder();
-			Scenes.Register();
-			Engine.LoadScene("UI_Load");
-			Engine.RunSeconds(0.5f);
-			Engine.LoadScene("UI_Result");
-			Engine.RunSeconds(2f);
-			var noAds = Engine.Objects.Single(o => o.name == "noAds");
-			foreach (var phase in new[] { EasyTouch.Phase.Start, EasyTouch.Phase.Up })
+			var output = InProcess.Printed(() =>
 			{
-				EasyTouch.Touch(Engine.Objects.Single(o => o.name == "buttonAds"), phase);
-				Engine.Frame();
-			}
-			Assert.True(noAds.activeSelf);
-			Engine.RunSeconds(2.1f);
-			Assert.False(noAds.activeSelf);
-			Assert.DoesNotContain("ad: video shown", output.ToString());
+				InProcess.NewSaveFolder();
+				Scenes.Register();
+				Engine.LoadScene("UI_Load");
+				Engine.RunSeconds(0.5f);
+				Engine.LoadScene("UI_Result");
+				Engine.RunSeconds(2f);
+				var noAds = Engine.Objects.Single(o => o.name == "noAds");
+				foreach (var phase in new[] { EasyTouch.Phase.Start, EasyTouch.Phase.Up })
+				{
+					EasyTouch.Touch(Engine.Objects.Single(o => o.name == "buttonAds"), phase);
+					Engine.Frame();
+				}
+				Assert.True(noAds.activeSelf);
+				Engine.RunSeconds(2.1f);
+				Assert.False(noAds.activeSelf);
+			});
+			Assert.DoesNotContain("ad: video shown", output);
 		}
 		finally
 		{
 			Advertisement.ready = true;
-			Console.SetOut(console);
 		}
 	}
 }

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
@@ -84,26 +82,18 @@ public class ShopTests
 	}
 
 	// How many of 500 seeded visits show the ad, with the Interestitial on an object of that tag.
-	static int Shown(string tag)
+	static int Shown(string tag) => Count(InProcess.Printed(() =>
 	{
-		var output = new StringWriter();
-		var console = Console.Out;
-		Console.SetOut(output);
-		try
+		for (int seed = 0; seed < 500; seed++)
 		{
-			for (int seed = 0; seed < 500; seed++)
-			{
-				UnityEngine.Random.InitState(seed);
-				var ad = new GameObject("Interestitial") { tag = tag };
-				ad.AddComponent<Interestitial>();
-				Engine.Frame();
-				Engine.Frame();
-				UnityEngine.Object.Destroy(ad);
-			}
+			UnityEngine.Random.InitState(seed);
+			var ad = new GameObject("Interestitial") { tag = tag };
+			ad.AddComponent<Interestitial>();
+			Engine.Frame();
+			Engine.Frame();
+			UnityEngine.Object.Destroy(ad);
 		}
-		finally { Console.SetOut(console); }
-		return Count(output.ToString(), "ad: interstitial shown");
-	}
+	}), "ad: interstitial shown");
 
 	[Fact]
 	public void Interstitial_shows_once_on_six_in_ten_visits_of_the_shop_or_album_and_never_elsewhere()
