@@ -24,12 +24,16 @@ public class TitleTests
 	public void Next_and_previous_browse_the_stages_with_wrap_around_and_Play_is_off_on_a_locked_stage()
 	{
 		var output = Host.Run(Host.NewSave(), "tap btnNext", "show buttonPlay", "show nenDuong", "tap buttonPlay",
-			"tap btnPrevious", "tap btnPrevious", "show nenDuong", "show backGround", "show buttonPlay");
+			"tap btnPrevious", "tap btnPrevious", "show nenDuong", "show backGround", "show buttonPlay", "show stageContent",
+			"tap btnNext", "show stageContent");
 		Assert.Contains("buttonPlay: active yes, position (0.00, 0.00, 0.00), sprite 14, collider off", output);
 		Assert.Contains("nenDuong: active yes, position (0.00, 0.00, 0.00), sprite 30", output);
 		Assert.DoesNotContain("UI_Play", output);
 		Assert.Contains("nenDuong: active yes, position (0.00, 0.00, 0.00), sprite 31", output);
 		Assert.Contains("backGround: active yes, position (0.00, 0.00, 0.00), sprite 8", output);
+		// From stage 1 back to stage 8, then on to stage 1: the strip slides to the last card and back to the first.
+		Assert.Contains("stageContent: active yes, position (-52.50, -0.55, 0.00)", output);
+		Assert.EndsWith("stageContent: active yes, position (0.00, -0.55, 0.00), sprite 0, collider none\n", output);
 	}
 
 	[Fact]
@@ -69,12 +73,15 @@ public class TitleTests
 	[Fact]
 	public void Back_key_opens_the_quit_dialog_No_closes_it_and_Yes_quits()
 	{
-		var output = Host.Run(Host.NewSave(), "tap buttonHelp", "back", "show helpScreen", "back", "show", "tap buttonNo",
-			"show popUp", "back", "tap buttonYes", "show popUp");
+		// On stage 8, which is locked: closing help or the dialog leaves Play off.
+		var output = Host.Run(Host.NewSave(), "tap btnPrevious", "tap buttonHelp", "back", "show helpScreen", "show buttonPlay",
+			"back", "show", "tap buttonNo", "show popUp", "show buttonPlay", "back", "back", "show buttonPlay", "back", "tap buttonYes",
+			"show popUp");
 		Assert.Contains("helpScreen: active no", output);
 		Assert.Contains("textNotice: Would you like to \\nquit the game？", output);
 		Assert.Contains("touchable: buttonYes buttonNo\n", output);
 		Assert.Contains("popUp: active no", output);
+		Assert.Equal(3, Regex.Matches(output, "buttonPlay: active yes, position \\(0.00, 0.00, 0.00\\), sprite 14, collider off").Count);
 		Assert.EndsWith("> tap buttonYes\n", output);
 	}
 

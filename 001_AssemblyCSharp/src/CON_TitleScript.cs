@@ -171,6 +171,7 @@ public class CON_TitleScript : MonoBehaviour
 				helpScreen.SetActive(false);
 				canTouch = true;
 				ManageButton(true);
+				SetBackGroundBtnPlay();
 			}
 			else
 			{
@@ -178,6 +179,7 @@ public class CON_TitleScript : MonoBehaviour
 				{		
 					popUp.SetActive(false);
 					ManageButton(true);
+					SetBackGroundBtnPlay();
 				}
 				else if(popUp.activeSelf == false && Common.isShowDebug == false)
 				{
@@ -654,9 +656,9 @@ public class CON_TitleScript : MonoBehaviour
 		else if(idButton == 9 && canTouch)
 		{
 			canTouch = false;
-			transTitleContent.DOMoveX(posXTitle - sizeSwipe, 0.2f).OnComplete(MoveDone);
+			transTitleContent.DOMoveX(Common.currentStage == 8 ? posXTitle + 7 * sizeSwipe : posXTitle - sizeSwipe, 0.2f).OnComplete(MoveDone);
 			// Stages are 1-based and wrap: 8 goes to 1 here and 1 goes to 8 on the previous
-			// button.
+			// button, and the strip slides back across the cards to the first or last one.
 			if(Common.currentStage == 8)
 			{
 				Common.currentStage = 1;
@@ -675,7 +677,7 @@ public class CON_TitleScript : MonoBehaviour
 		else if(idButton == 10 && canTouch)
 		{
 			canTouch = false;
-			transTitleContent.DOMoveX(posXTitle + sizeSwipe, 0.2f).OnComplete(MoveDone);
+			transTitleContent.DOMoveX(Common.currentStage == 1 ? posXTitle - 7 * sizeSwipe : posXTitle + sizeSwipe, 0.2f).OnComplete(MoveDone);
 			if(Common.currentStage == 1)
 			{
 				Common.currentStage = 8;
@@ -700,6 +702,7 @@ public class CON_TitleScript : MonoBehaviour
 			popUp.SetActive(false);
 			textNotice.gameObject.SetActive(false);
 			ManageButton(true);
+			SetBackGroundBtnPlay();
 		}
 	}
 
