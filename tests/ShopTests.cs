@@ -48,10 +48,12 @@ public class ShopTests
 		var save = Host.Started("update Item set IsBought = 1 where Id >= 29");
 		var output = Host.Run(save, "tap buttonShop", "tap Row 29", "tap buttonUse", "show", "tap buttonUseYes", "show",
 			"tap buttonUseOk", "tap Row 30", "tap buttonUse", "tap buttonUseNo", "show popUpUse", "tap buttonUse", "tap buttonUseYes",
-			"tap buttonUseOk", "show buttonUse");
+			"tap buttonUseOk", "show buttonUse", "tap Row 29", "tap buttonUse", "show popUpUse");
 		Assert.Contains("textUse: Do you want to use \\nVietnamese Crepe?\n", output);
 		Assert.Contains("textUse: Vietnamese Crepe used! \\nRecovery speed \\nincreased by 1 sec\n", output);
 		Assert.Contains("popUpUse: active no", output);
+		// An item in use can't be used again: its Use button no longer opens the popup.
+		Assert.EndsWith("popUpUse: active no, position (0.00, 0.00, 0.00), sprite 0, collider none\n", output);
 		Assert.Contains("buttonUse: active yes, position (0.00, 0.00, 0.00), sprite 13,", output);
 		Assert.Equal(2, Host.Value<int>(save, "select count(*) from Item where isUsedOnce = 1 and Id >= 29"));
 		Assert.Equal(1, Host.Value<int>(save, "select FirstUse from Base"));

@@ -499,7 +499,7 @@ public class CON_Content_Shop : MonoBehaviour
             CON_Sound.instance.PlaySoundButtonClickOK();
             ZoomInButton(buttonOK, 5);
         }
-        else if(gesture.pickedObject == buttonUse && !Common.isShowDialog && canTouch)
+        else if(gesture.pickedObject == buttonUse && !Common.isShowDialog && canTouch && listItem[Common.currentShopIndex].isUsedOnce == 0)
         {
             Common.isShowDialog = true;
             // Sound: Button Click
