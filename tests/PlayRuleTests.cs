@@ -25,6 +25,8 @@ public class PlayRuleTests
 		Assert.All(even.GroupBy(l => l), g => Assert.InRange(g.Count(), 150, 250));
 		Assert.All(StopLines(100, 100, 100, 100, 100), l => Assert.Equal(1, l));
 		Assert.All(StopLines(0, 0, 0, 0, 100), l => Assert.Equal(5, l));
+		// A roll above lineE goes to the last line.
+		Assert.Equal(new[] { 1, 5 }, StopLines(90, 90, 90, 90, 90).Distinct().OrderBy(l => l));
 		// A roll on a bound goes to the lower line: lines 2-4, from 50 to 50, are never chosen.
 		Assert.Equal(new[] { 1, 5 }, StopLines(50, 50, 50, 50, 100).Distinct().OrderBy(l => l));
 	}

@@ -295,6 +295,8 @@ public class CON_LanScript : MonoBehaviour
 						}
 					}
 				}
+				if (temp == null)
+					return;
 				temp.transform.SetParent (this.transform);
 				if (chan) {
 					temp.name = "Xe";

@@ -129,15 +129,15 @@ public class CON_XeScript : MonoBehaviour {
 
     /// <summary>
     /// Picks the stop line from one roll. lineA..lineE are read as rising cumulative percent
-    /// bounds.
+    /// bounds; a roll above lineE goes to the last line.
     /// </summary>
     private int LineDung(Vehicle _xe)
     {
-        int line = 0;
+        int line = 5;
         // The integer overload of Random.Range excludes its maximum, so the roll is 1..99.
         int xacsuat = Random.Range(1,100);
         int[] arrLine = new int[]{ 0 , _xe.lineA , _xe.lineB , _xe.lineC , _xe.lineD , _xe.lineE };
-        for (int i = 0; i < arrLine.Length; i++) {
+        for (int i = 0; i < arrLine.Length - 1; i++) {
             // The first bracket containing the roll wins, and a roll equal to a bound goes to the
             // lower line. With lineA 20 and lineB 50, a roll of 20 gives line 1 and a roll of 35
             // gives line 2.
