@@ -123,10 +123,14 @@ public class TitleTests
 	[Fact]
 	public void Title_requests_a_banner_and_SetVibrato_shakes_its_object()
 	{
-		var output = Host.Run(Host.NewSave(), "show SetVibrato", "wait 0.4", "show SetVibrato");
+		var output = Host.Run(Host.NewSave(), "show SetVibrato", "wait 0.4", "show SetVibrato", "wait 120", "show SetVibrato",
+			"wait 0.4", "show SetVibrato");
 		Assert.Contains("ad: banner YOUR_BANNER_AD_UNIT_ID shown", output);
 		Assert.Contains("SetVibrato: active yes, position (0.12, -0.75, 0.00)", output);
 		Assert.Contains("SetVibrato: active yes, position (-0.40, -0.75, 0.00)", output);
+		var poses = Regex.Matches(output, "SetVibrato: active yes, position (.*)").Select(m => m.Groups[1].Value).ToArray();
+		// The shake restarts every 120 s and still swings between the two poses.
+		Assert.NotEqual(poses[2], poses[3]);
 	}
 
 	[Fact]

@@ -12,6 +12,7 @@ public class SetVibrato : MonoBehaviour {
     }
 
     void StartShake() {
+        StopShake();
         InvokeRepeating("DoShake", 0, 0.4f);
     }
 
