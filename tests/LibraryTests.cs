@@ -34,6 +34,17 @@ public class LibraryTests
 		}, output.Split('\n').Where(l => l.StartsWith(Share)));
 		Assert.Equal(5, output.Split('\n').Count(l => l == "android: com.unity3d.player.UnityPlayer.currentActivity"));
 		Assert.False(installed);
+
+		// On an iOS player the share goes to the iOS plug-in's native code, which only an iOS build links.
+		Application.platform = RuntimePlatform.IPhonePlayer;
+		try
+		{
+			System.Exception error = null;
+			output = InProcess.Printed(() => error = Record.Exception(() => CALNORENGameShareSocial.ShareAllApp(Text)));
+			Assert.IsType<System.DllNotFoundException>(error);
+			Assert.DoesNotContain("android:", output);
+		}
+		finally { Application.platform = RuntimePlatform.Android; }
 	}
 
 	[Fact]

@@ -9,7 +9,10 @@ public class CALNORENGameShareSocial: MonoBehaviour {
 	/// </summary>
 	public static void ShareAllApp(string text){
 		
-		CALNORENGameShareSocialAndroid.ShareAllAppTextWithImage(text,image);
+		if (Application.platform == RuntimePlatform.IPhonePlayer)
+			CALNORENGameShareSocialIOS.ShareAllAppTextWithImage(text,image);
+		else
+			CALNORENGameShareSocialAndroid.ShareAllAppTextWithImage(text,image);
 		
 	}
 
