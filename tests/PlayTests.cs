@@ -50,14 +50,14 @@ public class PlayTests
 	[Fact]
 	public void Traffic_crosses_the_lanes_stops_at_a_stop_line_and_keeps_coming_in_the_lanes_ahead()
 	{
-		var output = Host.Run(Played("update Base set Heal = 0"), "seed 1", "tap buttonPlay", "wait 6.5", "show Xe_2", "wait 0.5", "show Xe_2",
+		var output = Host.Run(Played("update Base set Heal = 0"), "seed 32", "tap buttonPlay", "wait 6.5", "show Xe_2", "wait 0.5", "show Xe_2",
 			"hold buttonLenTren 6", "show", "show Xe");
-		Assert.Contains(At("Xe_2", "4.40", "-1.58"), output);
-		Assert.Contains(At("Xe_2", "5.90", "-1.58"), output);
-		Assert.Contains(At("Xe_2", "-3.00", "-4.91") + ", sprite 0, collider on\n> wait 0.5", output);
-		Assert.Contains(At("Xe_2", "-3.00", "-4.91") + ", sprite 0, collider on\n> hold", output);
+		Assert.Contains(At("Xe_2", "8.60", "-4.91"), output);
+		Assert.Contains(At("Xe_2", "10.10", "-4.91"), output);
+		Assert.Contains(At("Xe_2", "0.00", "-4.91") + ", sprite 0, collider on\n> wait 0.5", output);
+		Assert.Contains(At("Xe_2", "0.00", "-4.91") + ", sprite 0, collider on\n> hold", output);
 		Assert.Contains("textQuangDuong: 0007m", output);
-		Assert.Contains(At("Xe", "-1.50", "-3.25"), output);
+		Assert.Contains(At("Xe", "-5.37", "-3.25"), output);
 		Assert.DoesNotContain("exception", output);
 	}
 
@@ -84,7 +84,7 @@ public class PlayTests
 		Assert.Contains("txtText2: +10\ntextQuangDuong: 0010m\ntextTenXe1: \ntextTenXe2: \ntextEnergy: ENERGY 019", output);
 		Assert.Equal(1, Host.Value<int>(save, "select Flower from Base"));
 
-		output = Host.Run(Played("update Base set Heal = 0"), "seed 4", "tap buttonPlay", "wait 3", "hold buttonLenTren 14", "show effectItem");
+		output = Host.Run(Played("update Base set Heal = 0"), "seed 15", "tap buttonPlay", "wait 3", "hold buttonLenTren 14", "show effectItem");
 		Assert.Contains("effectItem: active yes", output);
 	}
 

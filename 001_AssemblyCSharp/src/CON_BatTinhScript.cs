@@ -39,6 +39,7 @@ public class CON_BatTinhScript : MonoBehaviour {
         transImgTextTap.localPosition = new Vector2(-7, -1.1f);
         transImgTextTap.DOLocalMoveX(0, 0.2f).SetDelay(1.1f);
 
+        DOTween.Kill(transNgonTay);
         transNgonTay.localPosition = new Vector2(0, -9f);
         transNgonTay.DOLocalMoveY(-3.1f, 0.15f).SetDelay(1.3f);
         // Starts when the 0.15s move above ends (1.3 + 0.15) and loops endlessly.

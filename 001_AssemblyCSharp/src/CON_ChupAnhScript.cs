@@ -226,7 +226,7 @@ public class CON_ChupAnhScript : MonoBehaviour {
 			} else if (xe.Id == 49 || xe.Id == 101) {
 				Common.ds.UpdatePhuongTienMoi (49);
 				Common.ds.UpdatePhuongTienMoi (101);
-			} else if (xe.Id == 102) {
+			} else if (xe.Id == 50 || xe.Id == 102) {
 				Common.ds.UpdatePhuongTienMoi (50);
 				Common.ds.UpdatePhuongTienMoi (102);
 			}

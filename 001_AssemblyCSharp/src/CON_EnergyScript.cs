@@ -36,7 +36,7 @@ public class CON_EnergyScript : MonoBehaviour {
 			CON_PlayScript.canTouch = false;
 			CON_PlayScript.canTouchBtnPause = false;
 			boxNguoiChoi.enabled = false;
-			transButtonPause.DOMoveX(transButtonPause.position.y + 3, 0.75f);
+			transButtonPause.DOMoveX(transButtonPause.position.x + 3, 0.75f);
 			CancelInvoke("setCountDown");
 			timeUp.SetActive (true);
 			CON_Sound.instance.PlaySoundSETimeUp ();

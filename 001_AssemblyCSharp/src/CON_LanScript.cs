@@ -122,7 +122,7 @@ public class CON_LanScript : MonoBehaviour
 		dsSttXeTamDung = new List<int> ();
 		int soLanTamDung = _xacSuatTamDung / 10;
 		while (dsSttXeTamDung.Count < soLanTamDung) {
-			int temp = Random.Range (0, 10);
+			int temp = Random.Range (1, 11);
 			bool check = dsSttXeTamDung.Exists (x => x == temp);
 			if (!check) {
 				dsSttXeTamDung.Add (temp);

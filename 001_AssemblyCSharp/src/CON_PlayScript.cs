@@ -181,11 +181,12 @@ public class CON_PlayScript : MonoBehaviour
             int random = Random.Range(len, len + 10);
             len = len + 10;
             listToaDoCanhSen.Add(random);
-            if (i >= 1)
+            int last = listToaDoCanhSen.Count - 1;
+            if (last >= 1)
             {
-                if (listToaDoCanhSen[i] - listToaDoCanhSen[i - 1] <= 1)
+                if (listToaDoCanhSen[last] - listToaDoCanhSen[last - 1] <= 1)
                 {
-                    listToaDoCanhSen[i] = listToaDoCanhSen[i] + 1;
+                    listToaDoCanhSen[last] = listToaDoCanhSen[last] + 1;
                 }
             }
         }

@@ -310,7 +310,7 @@ public class CON_XeScript : MonoBehaviour {
         {
             case 19:
                 objHaha.SetActive(true);
-                animHaha.name = "Haha_2";
+                animHaha.Play("Haha_2");
                 objHaha.transform.localPosition = new Vector3(1.59f,1.32f,0);
                 objHaha.transform.localRotation = Quaternion.Euler(0, 0, 0);
                 break;
@@ -378,7 +378,7 @@ public class CON_XeScript : MonoBehaviour {
                 break;
             case 71:
                 objHaha.SetActive(true);
-                animHaha.name = "Haha_2";
+                animHaha.Play("Haha_2");
                 objHaha.transform.localPosition = new Vector3(1.59f, 1.32f, 0);
                 objHaha.transform.localRotation = Quaternion.Euler(0, 0, 0);
                 break;
@@ -458,7 +458,7 @@ public class CON_XeScript : MonoBehaviour {
         {
             case 19:
                 objHaha.SetActive(true);
-                animHaha.name = "Haha";
+                animHaha.Play("Haha");
                 objHaha.transform.localPosition = new Vector3(1.59f, 1.32f, 0);
                 objHaha.transform.localRotation = Quaternion.Euler(0, 180, 0);
                 break;
@@ -526,7 +526,7 @@ public class CON_XeScript : MonoBehaviour {
                 break;
             case 71:
                 objHaha.SetActive(true);
-                animHaha.name = "Haha";
+                animHaha.Play("Haha");
                 objHaha.transform.localPosition = new Vector3(1.59f, 1.32f, 0);
                 objHaha.transform.localRotation = Quaternion.Euler(0, 180, 0);
                 break;

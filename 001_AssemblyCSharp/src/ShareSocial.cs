@@ -118,8 +118,8 @@ public class ShareSocial : MonoBehaviour {
 	{
 				try
 				{
-								using (new System.Net.WebClient())
-            using (new System.Net.WebClient().OpenRead("http://www.google.com"))
+								using (var client = new System.Net.WebClient())
+            using (client.OpenRead("http://www.google.com"))
 												return true;
 				}
 				catch
