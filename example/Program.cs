@@ -1,5 +1,6 @@
-// Shares a small blank picture and a text the way a game would, through the share plug-in of
-// 002_part and AndroidSocialGate. The Android stand-ins print each call and intent they receive.
+// Shares a small blank picture and a text the way a game would, through the share plug-in
+// (CALNORENGameShareSocial*) and AndroidSocialGate. The Android stand-ins print each call and
+// intent they receive.
 using System;
 using UnityEngine;
 
