@@ -386,7 +386,7 @@ public class CON_Content_Album : MonoBehaviour{
 	
 	private void ZoomInButton (GameObject button, int _idButton) {
 		idButton = _idButton;
-		button.transform.DOScale (0.9f, 0.1f).OnComplete (ZoomOutButton);
+		button.transform.DOScale (Const.ZOOM_BUTTON_SIZE_IN, Const.ZOOM_BUTTON_SPEED).OnComplete (ZoomOutButton);
 	}
 	
 	private void ZoomOutButton () {
@@ -397,7 +397,7 @@ public class CON_Content_Album : MonoBehaviour{
 		else if(idButton == 2)  
 			button = buttonOK;
 
-		button.transform.DOScale (1.0f, 0.1f).OnComplete (ZoomOutButton).OnComplete(ZoomDone);
+		button.transform.DOScale (1.0f, Const.ZOOM_BUTTON_SPEED).OnComplete (ZoomOutButton).OnComplete(ZoomDone);
 	}
 	
 	private void ZoomDone () {

@@ -538,7 +538,7 @@ public class CON_Content_Shop : MonoBehaviour
     {
         idButton = _idButton;
 
-        button.transform.DOScale(0.9f, 0.1f).OnComplete(ZoomOutButton);
+        button.transform.DOScale(Const.ZOOM_BUTTON_SIZE_IN, Const.ZOOM_BUTTON_SPEED).OnComplete(ZoomOutButton);
     }
     void ZoomOutButton()
     {
@@ -581,7 +581,7 @@ public class CON_Content_Shop : MonoBehaviour
             theButton = buttonUseOk;
         }
 
-        theButton.transform.DOScale(1f, 0.1f).OnComplete(ZoomOutButton).OnComplete(ZoomDone);
+        theButton.transform.DOScale(1f, Const.ZOOM_BUTTON_SPEED).OnComplete(ZoomOutButton).OnComplete(ZoomDone);
     }
     void ZoomDone()
     {

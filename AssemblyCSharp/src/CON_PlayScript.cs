@@ -154,7 +154,7 @@ public class CON_PlayScript : MonoBehaviour
         Common.saveIDXe = new List<int>();
 
 
-        lanHoaSen = Random.Range(0, 9);
+        lanHoaSen = Random.Range(0, Const.TONG_LANXE);
         listToaDoCanhSen = new List<int>();
         int len = 11;
         for (int i = 0; i < 19; i++)
@@ -282,7 +282,7 @@ public class CON_PlayScript : MonoBehaviour
         listTransLanXe = new List<Transform>();
         listLanScript = new List<CON_LanScript>();
 
-        for (int i = 0; i < 9; i++)
+        for (int i = 0; i < Const.TONG_LANXE; i++)
         {
             GameObject objLanXe = Instantiate(lanxePrefab, new Vector2(0.0f, 0), Quaternion.identity) as GameObject;
 
@@ -294,7 +294,7 @@ public class CON_PlayScript : MonoBehaviour
             }
             else
             {
-                objLanXe.transform.position = new Vector2(0, listTransLanXe[i - 1].position.y - 1.6625f);
+                objLanXe.transform.position = new Vector2(0, listTransLanXe[i - 1].position.y - Const.MOVE_SIZE_Y);
                 objLanXe.transform.parent = transBGLan;
                 listTransLanXe.Add(objLanXe.transform);
             }
@@ -724,7 +724,7 @@ public class CON_PlayScript : MonoBehaviour
 
     void ZoomButtonIn(Transform transButton)
     {
-        transButton.DOScale(0.9f, 0.1f).OnComplete(() =>
+        transButton.DOScale(Const.ZOOM_BUTTON_SIZE_IN, Const.ZOOM_BUTTON_SPEED).OnComplete(() =>
         {
             ZoomButtonOut(transButton);
         });
@@ -771,7 +771,7 @@ public class CON_PlayScript : MonoBehaviour
             if (dangDiChuyen == false)
                 DiChuyenNguoiChoiLenTren();
         }
-        transButton.DOScale(1f, 0.1f);
+        transButton.DOScale(1f, Const.ZOOM_BUTTON_SPEED);
     }
 
 
@@ -792,7 +792,7 @@ public class CON_PlayScript : MonoBehaviour
                 CON_Sound.instance.PlaySoundSEWalk();
                 animNguoiChoi.Play("NCSangTrai");
                 dangDiChuyen = true;
-                lanTween = transNguoiChoi.DOLocalMoveX(transNguoiChoi.position.x - 0.5f, Const.MOVE_SPEED).SetEase(Ease.Linear).OnComplete(DiChuyenNguoiChoiNgangComplete);
+                lanTween = transNguoiChoi.DOLocalMoveX(transNguoiChoi.position.x - Const.MOVE_SIZE_X, Const.MOVE_SPEED).SetEase(Ease.Linear).OnComplete(DiChuyenNguoiChoiNgangComplete);
             }
         }
         else
@@ -820,7 +820,7 @@ public class CON_PlayScript : MonoBehaviour
                 vuongTuongTrai = false;
                 CON_Sound.instance.PlaySoundSEWalk();
                 animNguoiChoi.Play("NCSangPhai");
-                lanTween = transNguoiChoi.DOLocalMoveX(transNguoiChoi.position.x + 0.5f, Const.MOVE_SPEED).SetEase(Ease.Linear).OnComplete(DiChuyenNguoiChoiNgangComplete);
+                lanTween = transNguoiChoi.DOLocalMoveX(transNguoiChoi.position.x + Const.MOVE_SIZE_X, Const.MOVE_SPEED).SetEase(Ease.Linear).OnComplete(DiChuyenNguoiChoiNgangComplete);
             }
         }
         else
@@ -886,7 +886,7 @@ public class CON_PlayScript : MonoBehaviour
             }
             else
             {
-                lanTween = transBGLan.DOLocalMoveY(transBGLan.position.y + 0.554f, Const.MOVE_SPEED).SetEase(Ease.Linear).OnComplete(LenTrenComplete);
+                lanTween = transBGLan.DOLocalMoveY(transBGLan.position.y + Const.MOVING_SIZE_Y, Const.MOVE_SPEED).SetEase(Ease.Linear).OnComplete(LenTrenComplete);
                 moveForward++;
             }
 
@@ -1035,7 +1035,7 @@ public class CON_PlayScript : MonoBehaviour
         {
             int cs = 0;
             int slLanAnToan = Common.LanAnToan(Common.stage);
-            for (int i = 0; i < 9; i++)
+            for (int i = 0; i < Const.TONG_LANXE; i++)
             {
                 if (Common.LamTron(listTransLanXe[i].position.y) == Common.LamTron(7.4812503f))
                 {
@@ -1054,7 +1054,7 @@ public class CON_PlayScript : MonoBehaviour
 
                     Common.listObjetIntLan.Clear();
 
-                    if (Common.listLoaiLan[9 + Common.quangDuong - 4] == 99)
+                    if (Common.listLoaiLan[Const.TONG_LANXE + Common.quangDuong - 4] == 99)
                     {
                         listLanScript[i].GetComponent<CON_LanScript>().isHaveCVN = true;
                         listLanScript[i].CreateListPosCanhHoa();
@@ -1062,7 +1062,7 @@ public class CON_PlayScript : MonoBehaviour
                     }
 
                     //PowerLight
-                    if (((9 + Common.quangDuong - 3) % 15) == 0)
+                    if (((Const.TONG_LANXE + Common.quangDuong - 3) % 15) == 0)
                     {
                         var checkItemSiskaTrue = false;
                         int randomTimeItemSiska = Random.Range(0, 10);
@@ -1085,7 +1085,7 @@ public class CON_PlayScript : MonoBehaviour
                     }
 
                     //Energy
-                    if (((9 + Common.quangDuong - 3) % 10) == 0)
+                    if (((Const.TONG_LANXE + Common.quangDuong - 3) % 10) == 0)
                     {
                         var checkItemEnergyTrue = false;
                         int randomTimeItemEnergy = Random.Range(0, 10);
@@ -1153,10 +1153,10 @@ public class CON_PlayScript : MonoBehaviour
 
             if (Common.quangDuong >= 2)
             {
-                lanVuaNgat = ((Common.quangDuong % 9) - 2);
+                lanVuaNgat = ((Common.quangDuong % Const.TONG_LANXE) - 2);
                 if (lanVuaNgat < 0)
                 {
-                    lanVuaNgat = 9 + lanVuaNgat;
+                    lanVuaNgat = Const.TONG_LANXE + lanVuaNgat;
                 }
                 lanDangDung = lanVuaNgat + 1;
                 if (lanDangDung > 8)
@@ -1172,7 +1172,7 @@ public class CON_PlayScript : MonoBehaviour
                 }
                 if ((Common.quangDuong - 1) % slLanAnToan != 0)
                 {
-                    int lan = (2 + Common.quangDuong) % 9;
+                    int lan = (2 + Common.quangDuong) % Const.TONG_LANXE;
                     listLanScript[lan].TaoTanSuatXeChay(2 + Common.quangDuong);
                     Const.SL_LOAD++;
                 }

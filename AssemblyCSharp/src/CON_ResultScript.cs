@@ -116,7 +116,7 @@ public class CON_ResultScript : MonoBehaviour {
 	void ZoomInButton (GameObject button, int _idButton) {
 		canTouch = false;
 		idButton = _idButton;
-		button.transform.DOScale (0.9f, 0.1f).OnComplete (ZoomOutButton);
+		button.transform.DOScale (Const.ZOOM_BUTTON_SIZE_IN, Const.ZOOM_BUTTON_SPEED).OnComplete (ZoomOutButton);
 	}
 
 	void ZoomOutButton () {
@@ -130,7 +130,7 @@ public class CON_ResultScript : MonoBehaviour {
 		} else if (idButton == 4) {
 			button = buttonLine;
 		}
-		button.transform.DOScale (1f, 0.1f).OnComplete (ZoomDone);
+		button.transform.DOScale (1f, Const.ZOOM_BUTTON_SPEED).OnComplete (ZoomDone);
 	}
 
 	void ZoomDone () {

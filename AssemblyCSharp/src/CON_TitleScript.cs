@@ -516,7 +516,7 @@ public class CON_TitleScript : MonoBehaviour
 	void ZoomInButton(GameObject button, int _idButton)
 	{
 		idButton = _idButton;
-		button.transform.DOScale(0.9f, 0.1f).OnComplete(ZoomOutButton);
+		button.transform.DOScale(Const.ZOOM_BUTTON_SIZE_IN, Const.ZOOM_BUTTON_SPEED).OnComplete(ZoomOutButton);
 	}
 	
 	void ZoomOutButton()
@@ -563,13 +563,13 @@ public class CON_TitleScript : MonoBehaviour
 		{
 			// The Play button has its own resting X scale, captured in Start, so only X is tweened
 			// back to that value instead of to 1.
-			tempBtn.transform.DOScaleX(scaleButtonPlay, 0.1f).OnComplete(ZoomOutButton).OnComplete(ZoomDone);
+			tempBtn.transform.DOScaleX(scaleButtonPlay, Const.ZOOM_BUTTON_SPEED).OnComplete(ZoomOutButton).OnComplete(ZoomDone);
 		}
 		else
 		{
 			// DOTween keeps only the last OnComplete callback, so ZoomDone is what runs when the
 			// button has scaled back.
-			tempBtn.transform.DOScale(1f, 0.1f).OnComplete(ZoomOutButton).OnComplete(ZoomDone);
+			tempBtn.transform.DOScale(1f, Const.ZOOM_BUTTON_SPEED).OnComplete(ZoomOutButton).OnComplete(ZoomDone);
 		}
 	}
 	

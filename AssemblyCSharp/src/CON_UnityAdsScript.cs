@@ -241,13 +241,13 @@ public class CON_UnityAdsScript : MonoBehaviour
 	public IEnumerator AnimMoveBegin()
 	{
 		canTouch = false;
-		StartCoroutine(AnimMoveX(textEnergy.gameObject,		1.0f, 	1.2f));
-		StartCoroutine(AnimMoveX(textSoLuongHoa.gameObject,	-1.95f,	1.2f));
-		StartCoroutine(AnimMoveX(buttonAds,-0.18f,	1.2f));
-		StartCoroutine(AnimMoveX(chance,0.0f,	1.2f));
-		StartCoroutine(AnimMoveX(canhHoa_05,0.0f,	1.2f));
-		StartCoroutine(AnimMoveX(canhHoa_10,0.0f,	1.2f));
-		StartCoroutine(AnimMoveX(textPlus.gameObject,0.0f,	1.2f));
+		StartCoroutine(AnimMoveX(textEnergy.gameObject,		1.0f, 	Const.MOVE_SPEED_2));
+		StartCoroutine(AnimMoveX(textSoLuongHoa.gameObject,	-1.95f,	Const.MOVE_SPEED_2));
+		StartCoroutine(AnimMoveX(buttonAds,-0.18f,	Const.MOVE_SPEED_2));
+		StartCoroutine(AnimMoveX(chance,0.0f,	Const.MOVE_SPEED_2));
+		StartCoroutine(AnimMoveX(canhHoa_05,0.0f,	Const.MOVE_SPEED_2));
+		StartCoroutine(AnimMoveX(canhHoa_10,0.0f,	Const.MOVE_SPEED_2));
+		StartCoroutine(AnimMoveX(textPlus.gameObject,0.0f,	Const.MOVE_SPEED_2));
 		yield return new WaitForSeconds(1.5f);
 		StartCoroutine("AnimMoveDone");
 	}

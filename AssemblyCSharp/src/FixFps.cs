@@ -29,7 +29,6 @@ public class FixFps : MonoBehaviour
             QualitySettings.shadowDistance = 70;
         }
 
-        // -1 equals SleepTimeout.NeverSleep.
-        Screen.sleepTimeout = -1;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
     }
 }
