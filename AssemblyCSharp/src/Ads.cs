@@ -23,8 +23,7 @@ public class Ads : MonoBehaviour
     }
     public void RequestBanner()
     {
-        string adUnitId = Android_Banner;
-        bannerView = new BannerView(adUnitId, AdSize.Banner, AdPosition.Top); 
+        bannerView = new BannerView(Android_Banner, AdSize.Banner, AdPosition.Top); 
 
         Request = new AdRequest.Builder().Build();
 

@@ -53,7 +53,7 @@ public class CON_Content_Album : MonoBehaviour{
 		listPositionContent = new List<Transform>();
 		blackBG.SetActive(false);
 		for(int i = 0; i < limitContent; i++) {
-			GameObject obj = (GameObject)Instantiate (itemContent);
+			GameObject obj = Instantiate (itemContent);
 			obj.transform.parent = transform;
 			obj.transform.localPosition = new Vector3(-3.1f, toaDoYitemContent, 0);
 			listPositionContent.Add (obj.transform);

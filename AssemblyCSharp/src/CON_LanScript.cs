@@ -185,13 +185,13 @@ public class CON_LanScript : MonoBehaviour
 			break;
 		}
 
-		xeTemp = Common.listPhuongTien.Find (x => x.Id == (int)idTemp);
+		xeTemp = Common.listPhuongTien.Find (x => x.Id == idTemp);
 		if (xeTemp.rate > 0) {
 			TaoLanTamDung (xeTemp.rate);
 		}
 		tongTG = Common.ds.GetVehicleSpeed (xeTemp.SpeedId).Value;
 		if (!isLanDaXuatHienXe)
-			InvokeRepeating("TaoXeChay", (float)0, tanSuat);
+			InvokeRepeating("TaoXeChay", 0, tanSuat);
 	}
 
 	void TaoLaiXeThuong()
@@ -232,7 +232,7 @@ public class CON_LanScript : MonoBehaviour
 			break;
 		}
 
-		xeTemp = Common.listPhuongTien.Find (x => x.Id == (int)idTemp);
+		xeTemp = Common.listPhuongTien.Find (x => x.Id == idTemp);
 		if (xeTemp.rate > 0) {
 			TaoLanTamDung(xeTemp.rate);
 		}
@@ -249,14 +249,14 @@ public class CON_LanScript : MonoBehaviour
 		if ((Common.quangDuong + 3) % laneSafe == 0 && Common.quangDuong != 0 &&  Common.listLoaiLan[indextLan] == 99)
 			return;
 		if (!isLanDaXuatHienXe && xeTemp != null)
-			InvokeRepeating("TaoXeChay", (float)0, tanSuat);
+			InvokeRepeating("TaoXeChay", 0, tanSuat);
 	}
 
 	public void LuuIDXeVaCham()
 	{
 		bool checkXeHiem = Const.listXeHiem.Exists (element => element == Common.idXeVaCham);
 		if (!xeHiem && !checkXeHiem) {
-			xeTemp = Common.listPhuongTien.Find (x => x.Id == (int)Common.idXeVaCham);
+			xeTemp = Common.listPhuongTien.Find (x => x.Id == Common.idXeVaCham);
 		} else {
 			TaoLaiXeThuong ();
 		}
@@ -286,8 +286,7 @@ public class CON_LanScript : MonoBehaviour
 							temp = Common.listOBJPhuongTien [i];
 							break;
 						} else {
-							bool boolTMP = Common.listOBJPhuongTien [i].GetComponent<CON_XeScript> ().tween.IsPlaying ();
-							if (!boolTMP) {
+							if (!Common.listOBJPhuongTien [i].GetComponent<CON_XeScript> ().tween.IsPlaying ()) {
 								temp = Common.listOBJPhuongTien [i];
 								break;
 							}

@@ -141,8 +141,7 @@ public class CON_NguoiChoiScript : MonoBehaviour {
 			
 			Common.idXeVaCham = other.gameObject.GetComponent<CON_XeScript>().idXe;
 			Common.speedXeVaCham = other.gameObject.GetComponent<CON_XeScript>().tongThoiGianDi;
-			GameObject g = other.transform.parent.gameObject;
-			int id = g.GetComponent<CON_LanScript>().idLan;
+			int id = other.transform.parent.GetComponent<CON_LanScript>().idLan;
 			playScript.DungXuatHienXeKhiVaCham(id);
 			playScript.NCNamNgang();
 			playScript.listLanScript[id].LuuIDXeVaCham();

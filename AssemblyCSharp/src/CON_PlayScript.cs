@@ -267,7 +267,7 @@ public class CON_PlayScript : MonoBehaviour
         Common.listOBJPhuongTienDangChay.Clear();
         for (int i = 0; i < 30; i++)
         {
-            GameObject obj_Xe = Instantiate(xePrefab, new Vector2(4.0f, 0), Quaternion.identity) as GameObject;
+            GameObject obj_Xe = Instantiate(xePrefab, new Vector2(4.0f, 0), Quaternion.identity);
             obj_Xe.transform.parent = transBGLan.transform;
             obj_Xe.tag = "Xe";
             obj_Xe.name = "Xe";
@@ -284,7 +284,7 @@ public class CON_PlayScript : MonoBehaviour
 
         for (int i = 0; i < Const.TONG_LANXE; i++)
         {
-            GameObject objLanXe = Instantiate(lanxePrefab, new Vector2(0.0f, 0), Quaternion.identity) as GameObject;
+            GameObject objLanXe = Instantiate(lanxePrefab, new Vector2(0.0f, 0), Quaternion.identity);
 
             if (i == 0)
             {

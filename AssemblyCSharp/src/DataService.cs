@@ -27,8 +27,7 @@ public class DataService  {
 			// then save to Application.persistentDataPath
 			File.WriteAllBytes(dbPath, loadDB.bytes);
 		}
-		var connectionString = dbPath;
-		_connection = new SQLiteConnection(connectionString, SQLiteOpenFlags.ReadWrite | SQLiteOpenFlags.Create, false);
+		_connection = new SQLiteConnection(dbPath, SQLiteOpenFlags.ReadWrite | SQLiteOpenFlags.Create, false);
 	}
 
 	public DataService(){}

@@ -37,8 +37,7 @@ public class Dataservice2{
             File.WriteAllBytes(dbPath, load.bytes);
         }
 
-        var filepath = dbPath;
-        _connection_1 = new SQLiteConnection(filepath, SQLiteOpenFlags.ReadWrite | SQLiteOpenFlags.Create, false);
+        _connection_1 = new SQLiteConnection(dbPath, SQLiteOpenFlags.ReadWrite | SQLiteOpenFlags.Create, false);
     }
 
     public void overideData() {

@@ -13,8 +13,7 @@ public class SetLayerScript : MonoBehaviour {
         // This path applies fixed order 3 and ignores sortingOrderLayer and both layer flags.
         if (render)
         {
-            ParticleRenderer temp = GetComponent<ParticleRenderer>();
-            temp.sortingOrder = 3;
+            GetComponent<ParticleRenderer>().sortingOrder = 3;
         }
         else
         {

@@ -74,9 +74,8 @@ public class ShareSocial : MonoBehaviour {
   }
 
   void ShareFriendFB() {
-    string photoURL = linkFBPictureShare;
     // Unused feed arguments are empty strings, and the picture link goes in the photo slot.
-    FB.Feed(string.Empty, linkFBShare, linkFBNameShare, string.Empty, string.Empty, photoURL, 
+    FB.Feed(string.Empty, linkFBShare, linkFBNameShare, string.Empty, string.Empty, linkFBPictureShare, 
             string.Empty, string.Empty, string.Empty, string.Empty);
   }
 
