@@ -17,50 +17,50 @@ public class CALNORENGameShareSocialAndroid : MonoBehaviour {
 
 		// These calls need an Android player; the Unity activity is the first argument of every
 		// ShareSocial call.
-		var intentClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-		var intentObject = intentClass.GetStatic<AndroidJavaObject>("currentActivity");
+		var unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+		var activity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
 		
-		var intent = new AndroidJavaClass("vn.syrorio.hssgame.ShareSocial");
-		intent.CallStatic("shareTextWithImage", intentObject, "", text, base64);
+		var shareSocial = new AndroidJavaClass("vn.syrorio.hssgame.ShareSocial");
+		shareSocial.CallStatic("shareTextWithImage", activity, "", text, base64);
 	}
 
 	public static void ShareAllAppText(string text){
-		var intentClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-		var intentObject = intentClass.GetStatic<AndroidJavaObject>("currentActivity");
+		var unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+		var activity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
 		
-		var intent = new AndroidJavaClass("vn.syrorio.hssgame.ShareSocial");
-		intent.CallStatic("shareText", intentObject, "", text);
+		var shareSocial = new AndroidJavaClass("vn.syrorio.hssgame.ShareSocial");
+		shareSocial.CallStatic("shareText", activity, "", text);
 	}
 	
 	public static void ShareAppTextWithImage ( string appName,string text,Texture2D imageShare) {
 
 		byte[] bytes = imageShare.EncodeToPNG();
 		string base64 = Convert.ToBase64String(bytes);
-		var intentClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-		var intentObject = intentClass.GetStatic<AndroidJavaObject>("currentActivity");
+		var unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+		var activity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
 		
-		var intent = new AndroidJavaClass("vn.syrorio.hssgame.ShareSocial");
-		intent.CallStatic("shareTextWithImage", intentObject,appName, text, base64);
+		var shareSocial = new AndroidJavaClass("vn.syrorio.hssgame.ShareSocial");
+		shareSocial.CallStatic("shareTextWithImage", activity,appName, text, base64);
 		
 	}
 	
 	public static void ShareAppText ( string appName, string text ) {
 		
-		var intentClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-		var intentObject = intentClass.GetStatic<AndroidJavaObject>("currentActivity");
+		var unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+		var activity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
 		
-		var intent = new AndroidJavaClass("vn.syrorio.hssgame.ShareSocial");
-		intent.CallStatic("shareText", intentObject,appName, text);
+		var shareSocial = new AndroidJavaClass("vn.syrorio.hssgame.ShareSocial");
+		shareSocial.CallStatic("shareText", activity,appName, text);
 		
 	}
 
 	public static bool CheckAppInstalled (string appName){
-		var intentClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-		var intentObject = intentClass.GetStatic<AndroidJavaObject>("currentActivity");
+		var unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+		var activity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
 		
-		var intent = new AndroidJavaClass("vn.syrorio.hssgame.ShareSocial");
+		var shareSocial = new AndroidJavaClass("vn.syrorio.hssgame.ShareSocial");
 		// The Java method must return a boolean to match CallStatic<bool>.
-		return intent.CallStatic<bool> ("checkAppInstalled", intentObject, appName);
+		return shareSocial.CallStatic<bool> ("checkAppInstalled", activity, appName);
 	}
 	
 }

@@ -206,7 +206,7 @@ public class CON_Content_Album : MonoBehaviour{
 		}
 		
 		stage = Common.ds.ThongTinCacManChoi ();
-		ChangeBackgroundShop(stage.ElementAt(Common.stage - 1).DestinationImageID);
+		ChangeBackgroundAlbum(stage.ElementAt(Common.stage - 1).DestinationImageID);
 	}
 
 
@@ -417,7 +417,7 @@ public class CON_Content_Album : MonoBehaviour{
 		}
 	}
 
-	public void ChangeBackgroundShop(int id) {
+	public void ChangeBackgroundAlbum(int id) {
 		tkBackground.spriteId = id;
 	}
 	

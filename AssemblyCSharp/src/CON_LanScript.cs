@@ -148,10 +148,10 @@ public class CON_LanScript : MonoBehaviour
 		int laneSafe = Common.LanAnToan (Common.stage);
 		if ((Common.quangDuong + 3) % laneSafe == 0 && Common.quangDuong != 0)
 			return;
-		int temp = Common.listLoaiLan [indextLan];
-		if (temp == 98 || temp == 99)
+		int loaiLan = Common.listLoaiLan [indextLan];
+		if (loaiLan == 98 || loaiLan == 99)
 			return;
-		tanSuat = Common.TanSuatLan (temp);
+		tanSuat = Common.TanSuatLan (loaiLan);
 		tanSuat = Common.LamTron (tanSuat);
 		idXe = TinhIDXe (Common.quangDuong);
 
@@ -197,8 +197,8 @@ public class CON_LanScript : MonoBehaviour
 	void TaoLaiXeThuong()
 	{
 		
-		int timeReTry = Common.listLoaiLan [indextLan];
-		tanSuat = Common.TanSuatLan (timeReTry);
+		int loaiLan = Common.listLoaiLan [indextLan];
+		tanSuat = Common.TanSuatLan (loaiLan);
 		tanSuat = Common.LamTron (tanSuat);
 		idXe = TinhIDXe (Common.quangDuong);
 

@@ -138,9 +138,9 @@ public class CON_PlayScript : MonoBehaviour
         }
 
         bestScore = Common.ds.ThongTinCacManChoi().ElementAt(Common.stage - 1).BestScore;
-        var id = Common.ds.ThongTinBase().ToList().ElementAt(0).IsFirst;
+        var isFirst = Common.ds.ThongTinBase().ToList().ElementAt(0).IsFirst;
 
-        if (id == 1)
+        if (isFirst == 1)
         {
             helpScreen.SetActive(true);
             batDauScreen.SetActive(false);

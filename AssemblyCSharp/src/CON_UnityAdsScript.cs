@@ -18,8 +18,8 @@ public class CON_UnityAdsScript : MonoBehaviour
 	private int             soHoa;
 	private int             soEnergy;
 
+	private tk2dSpriteAnimator tkCanhHoa_05;
 	private tk2dSpriteAnimator tkCanhHoa_10;
-	private tk2dSpriteAnimator tkCanhHoa_20;
 	
 	public bool             canTouch;
 
@@ -29,8 +29,8 @@ public class CON_UnityAdsScript : MonoBehaviour
 	{
 		chance.SetActive(false);
 		canTouch        = true;
-		tkCanhHoa_10 = canhHoa_05.GetComponent <tk2dSpriteAnimator>();
-		tkCanhHoa_20 = canhHoa_10.GetComponent <tk2dSpriteAnimator>();
+		tkCanhHoa_05 = canhHoa_05.GetComponent <tk2dSpriteAnimator>();
+		tkCanhHoa_10 = canhHoa_10.GetComponent <tk2dSpriteAnimator>();
 		textPlus.gameObject.SetActive(false);
 
 		StartCoroutine("AnimMoveBegin");
@@ -109,11 +109,11 @@ public class CON_UnityAdsScript : MonoBehaviour
 	{
 		if(canhHoa_05.activeSelf)
 		{
-			tkCanhHoa_10.Play();
+			tkCanhHoa_05.Play();
 		}
 		else if(canhHoa_10.activeSelf)
 		{
-			tkCanhHoa_20.Play();
+			tkCanhHoa_10.Play();
 		}
 	}
 	

@@ -285,13 +285,13 @@ public class DataService  {
 
 	// CreateBonus
 	public Bonus CreateBonus(int _picTotal, int _prize,int _isReceive) {
-		var Vehicle = new Bonus {
+		var Bonus = new Bonus {
 			PicTotal = _picTotal,
 			Prize = _prize,
 			IsReceive=_isReceive
 		};
-		_connection.Insert(Vehicle);
-		return Vehicle;
+		_connection.Insert(Bonus);
+		return Bonus;
 	}
 
 	public Speed CreateSpeed(string _name,float _value) {

@@ -70,8 +70,8 @@ public class Interestitial : MonoBehaviour {
 			}
 				public void RequestInterstitial()
 				{
-           string adUnitId3 = "YOUR_INTERSTITIAL_AD_UNIT_ID";
-					_interstitial = new InterstitialAd(adUnitId3);
+           string adUnitId = "YOUR_INTERSTITIAL_AD_UNIT_ID";
+					_interstitial = new InterstitialAd(adUnitId);
 																_interstitial.LoadAd(createAdRequest());
     }
 
